@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using SalesOrderEntities;
 
@@ -17,6 +20,22 @@ namespace SalesOrderConsumer.Tests
         {
             get { return testContextInstance; }
             set { testContextInstance = value; }
+        }
+
+        [TestMethod]
+        public void SalesProcesserSavesOrderTest()
+        {
+            var number = Guid.NewGuid().ToString();
+            SalesProcesser.Run($"{{\"CustomerId\":112,\"SalesOrderNumber\":\"{number}\",\"TotalValue\":293.76}}", NullLogger.Instance);
+
+            var saved = new SalesDb().SalesOrders.Single(o => o.SalesOrderNumber == number);
+            Assert.AreEqual(112, saved.CustomerId);
+            Assert.AreEqual(293.76M, saved.TotalValue);
+
+            // A message that is not JSON is logged, not thrown, and saves nothing.
+            var count = new SalesDb().SalesOrders.Count();
+            SalesProcesser.Run("not json", NullLogger.Instance);
+            Assert.AreEqual(count, new SalesDb().SalesOrders.Count());
         }
     }
 }
