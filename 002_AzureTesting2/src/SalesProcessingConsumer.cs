@@ -26,7 +26,7 @@ namespace AzureTesting2
             new Uri("http://127.0.0.1:10201/devstoreaccount1/salesorderprocessing"),
                 new StorageSharedKeyCredential(
                         "devstoreaccount1",
-                        "<storage-account-key>"));
+                        "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw=="));
 
             // Create the queue if it does not exist.
             if (!queueClient.Exists())

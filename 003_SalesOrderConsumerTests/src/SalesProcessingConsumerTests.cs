@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Azure.Storage.Queues;
+using AzureTesting2;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -36,6 +38,21 @@ namespace SalesOrderConsumer.Tests
             var count = new SalesDb().SalesOrders.Count();
             SalesProcesser.Run("not json", NullLogger.Instance);
             Assert.AreEqual(count, new SalesDb().SalesOrders.Count());
+        }
+
+        [TestMethod]
+        public void SalesProcessingConsumerReceivesMessageTest()
+        {
+            var queue = new QueueClient("AccountName=devstoreaccount1;AccountKey=Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==;QueueEndpoint=http://127.0.0.1:10201/devstoreaccount1", "salesorderprocessing");
+            queue.CreateIfNotExists();
+            queue.ClearMessages();
+            queue.SendMessage("{\"CustomerId\":112,\"SalesOrderNumber\":\"A123\"}");
+
+            SalesProcessingConsumer.Run("{}", NullLogger.Instance).Wait();
+            Assert.AreEqual(0, queue.PeekMessages().Value.Length);
+
+            // On the now empty queue the run ends without error.
+            SalesProcessingConsumer.Run("{}", NullLogger.Instance).Wait();
         }
     }
 }
