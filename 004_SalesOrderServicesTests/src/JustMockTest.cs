@@ -3,7 +3,6 @@ using Telerik.JustMock;
 
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using SalesOrderEntities;
-using Telerik.JustMock.AutoMock;
 using SalesOrderServices.Controllers;
 using Azure.Storage.Queues;
 using Azure.Storage;
