@@ -4,17 +4,15 @@ namespace SalesOrderEntities
 {
     public class SalesDb : DbContext
     {
-        private static readonly object SchemaLock = new object();
-
         public DbSet<SalesOrder> SalesOrders { get; set; }
 
-        public SalesDb()
+        static SalesDb()
         {
-            // The schema is made on first use, so a fresh checkout needs no setup step; the lock
-            // keeps orders processed side by side from making it twice.
-            lock (SchemaLock)
+            // The schema is made once, on first use, so a fresh checkout needs no setup step; the
+            // runtime runs this once even when orders are processed side by side.
+            using (var db = new SalesDb())
             {
-                Database.EnsureCreated();
+                db.Database.EnsureCreated();
             }
         }
 
