@@ -19,21 +19,21 @@ namespace SalesOrderConsumer
             // log.
             log.LogInformation($"C# Queue trigger function processed: {myQueueItem}");
 
-            // Every exception is caught here, so the function always returns normally and the
-            // queue runtime removes the message; a failed order is not retried and only its error
-            // is logged.
+            // Every exception is logged and thrown again, so the queue runtime keeps the message,
+            // retries the order and moves it to the poison queue once the retries are used up.
             try
             {
                 // deserialize the queue message
                 var salesOrder = JsonSerializer.Deserialize<SalesOrder>(myQueueItem);
                 // save order to database
-                SalesDb db = new SalesDb();
+                using SalesDb db = new SalesDb();
                 db.SalesOrders.Add(salesOrder);
                 db.SaveChanges();
             }
             catch (System.Exception ex)
             {
                 log.LogError($"Error in processing: {ex.Message}");
+                throw;
             }
         }
     }

@@ -34,9 +34,9 @@ namespace SalesOrderConsumer.Tests
             Assert.AreEqual(112, saved.CustomerId);
             Assert.AreEqual(293.76M, saved.TotalValue);
 
-            // A message that is not JSON is logged, not thrown, and saves nothing.
+            // A message that is not JSON throws out of Run, so the runtime retries it, and saves nothing.
             var count = new SalesDb().SalesOrders.Count();
-            SalesProcesser.Run("not json", NullLogger.Instance);
+            Assert.ThrowsExactly<System.Text.Json.JsonException>(() => SalesProcesser.Run("not json", NullLogger.Instance));
             Assert.AreEqual(count, new SalesDb().SalesOrders.Count());
         }
 
